@@ -1,0 +1,41 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+/// <summary>
+/// Escape only opens the menu. Leaving the pause goes through Resume.
+/// </summary>
+public class quickPlay_PauseMenu : MonoBehaviour
+{
+    public Button quitButton;
+    public Button resumeButton;
+
+    public quickPlay_OfflineLevelManager levelManager;
+
+    public GameObject pauseMenu;
+
+    void Update()
+    {
+        if(Input.GetKey(KeyCode.Escape) && !levelManager.isPaused)
+        {
+            levelManager.isPaused = true;
+            pauseMenu.SetActive(true);
+        }
+    }
+
+    public void Resume()
+    {
+        Debug.Log("Resuming The Game");
+        levelManager.isPaused = false;
+        pauseMenu.SetActive(false);
+    }
+
+    /// <summary>
+    /// Loads scene 0 directly, without the settings cleanup done by the level manager's Exit.
+    /// </summary>
+    public void Quit()
+    {
+        Debug.Log("Quitting The Game");
+        SceneManager.LoadScene(0);
+    }
+}

@@ -46,7 +46,7 @@ public static class Host
     public static string State()
     {
         var state = new StringBuilder("scene: " + SceneManager.GetActiveScene().name);
-        foreach (var obj in Engine.Objects.Where(o => o.activeSelf))
+        foreach (var obj in Engine.Objects.Where(o => o.activeInHierarchy))
         {
             foreach (var text in obj.Components.OfType<Text>()) state.Append($"\n{obj.name}: {text.text}");
             foreach (var body in obj.Components.OfType<Rigidbody2D>())

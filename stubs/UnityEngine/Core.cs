@@ -33,6 +33,9 @@ namespace UnityEngine
 
         public void SetActive(bool value) => activeSelf = value;
 
+        /// <summary>Active itself and under an active parent.</summary>
+        public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+
         public T AddComponent<T>() where T : Component, new()
         {
             var component = new T { gameObject = this };
@@ -49,7 +52,7 @@ namespace UnityEngine
         public IEnumerable<Component> Components => components;
 
         /// <summary>The first active object of that name, in the loaded scene or among the kept ones.</summary>
-        public static GameObject Find(string name) => Engine.objects.FirstOrDefault(o => o.activeSelf && o.name == name);
+        public static GameObject Find(string name) => Engine.objects.FirstOrDefault(o => o.activeInHierarchy && o.name == name);
     }
 
     public class Component : Object
@@ -64,6 +67,7 @@ namespace UnityEngine
     public class Transform : Component
     {
         public Vector2 position;
+        public Transform parent;
     }
 
     public class RectTransform : Transform
@@ -145,7 +149,7 @@ namespace UnityEngine
             foreach (var behaviour in Behaviours().ToList()) Call(behaviour, "Update");
             time += Time.deltaTime;
             foreach (var routine in coroutines.ToList())
-                if (routine.owner.gameObject.activeSelf && objects.Contains(routine.owner.gameObject) && time + 1e-6 >= routine.resumeAt)
+                if (routine.owner.gameObject.activeInHierarchy && objects.Contains(routine.owner.gameObject) && time + 1e-6 >= routine.resumeAt)
                     Step(routine);
             foreach (var dead in destroyQueue) objects.Remove(dead);
             destroyQueue.Clear();
@@ -158,7 +162,7 @@ namespace UnityEngine
         }
 
         static IEnumerable<MonoBehaviour> Behaviours() =>
-            objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<MonoBehaviour>());
+            objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>());
 
         static void Call(MonoBehaviour behaviour, string name)
         {

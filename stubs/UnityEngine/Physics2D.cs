@@ -37,9 +37,10 @@ namespace UnityEngine
         /// <summary>True when the two shapes overlap; touching edges count.</summary>
         public bool IsTouching(Collider2D other)
         {
-            if (!gameObject.activeSelf || !other.gameObject.activeSelf) return false;
+            if (!gameObject.activeInHierarchy || !other.gameObject.activeInHierarchy) return false;
             if (this is CircleCollider2D circle) return other.Overlaps(circle);
-            return ((BoxCollider2D)this).Overlaps(other);
+            if (other is CircleCollider2D otherCircle) return Overlaps(otherCircle);
+            return ((BoxCollider2D)this).OverlapsBox((BoxCollider2D)other);
         }
 
         internal abstract bool Overlaps(CircleCollider2D circle);
@@ -49,10 +50,8 @@ namespace UnityEngine
     {
         public Vector2 size = new Vector2(1, 1);
 
-        internal bool Overlaps(Collider2D other)
+        internal bool OverlapsBox(BoxCollider2D box)
         {
-            if (other is CircleCollider2D circle) return Overlaps(circle);
-            var box = (BoxCollider2D)other;
             return Math.Abs(Centre.x - box.Centre.x) <= (size.x + box.size.x) / 2
                 && Math.Abs(Centre.y - box.Centre.y) <= (size.y + box.size.y) / 2;
         }

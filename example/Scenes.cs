@@ -14,6 +14,9 @@ public static partial class Scenes
         Engine.RegisterScene(2, "QuickPlay_Level", QuickPlayLevel);
         Engine.RegisterScene(3, "QuickPlay_Loader", QuickPlayLoader);
         Engine.RegisterScene(4, "Controls", Controls);
+        Engine.RegisterScene(8, "Season_Loader", () => Add<season_GlobalVariableManager>("season_GlobalVariableManager"));
+        Engine.RegisterScene(9, "Season_MainScene", SeasonMain);
+        Engine.RegisterScene(11, "Season_Level", SeasonLevel);
     }
 
     static T Add<T>(string name, bool active = true, Component parent = null) where T : Component, new()

@@ -14,8 +14,12 @@ public static partial class Scenes
         Engine.RegisterScene(2, "QuickPlay_Level", QuickPlayLevel);
         Engine.RegisterScene(3, "QuickPlay_Loader", QuickPlayLoader);
         Engine.RegisterScene(4, "Controls", Controls);
+        Engine.RegisterScene(5, "Tournament_Level", TournamentLevel);
+        Engine.RegisterScene(6, "Tournament_MainScene", TournamentMain);
+        Engine.RegisterScene(7, "Tournament_Won", TournamentFinish);
         Engine.RegisterScene(8, "Season_Loader", () => Add<season_GlobalVariableManager>("season_GlobalVariableManager"));
         Engine.RegisterScene(9, "Season_MainScene", SeasonMain);
+        Engine.RegisterScene(10, "Tournament_Lost", TournamentFinish);
         Engine.RegisterScene(11, "Season_Level", SeasonLevel);
     }
 

@@ -19,6 +19,7 @@ static class Game
     {
         string state = Host.Run(command);
         Assert.DoesNotContain("error:", state);
+        Assert.Empty(Engine.Errors);
         return state;
     }
 

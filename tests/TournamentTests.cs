@@ -23,14 +23,20 @@ public class TournamentTests
     /// </summary>
     static void PlayMatch(int player1, int player2)
     {
-        var goals = Get<tournament_GoalScoring>("Score");
-        (goals.player1Score, goals.player2Score) = (player1, player2);
-        Get<tournament_Timer>("Timer").timerSec = 0.01f;
-        Run("frames 2");
+        EndMatch(player1, player2);
         Run("keys Space");
         Run("frames");
         Run("keys");
         Run("frames 110");
+    }
+
+    /// <summary>Runs the clock of the match in scene 5 out at this score.</summary>
+    static void EndMatch(int player1, int player2)
+    {
+        var goals = Get<tournament_GoalScoring>("Score");
+        (goals.player1Score, goals.player2Score) = (player1, player2);
+        Get<tournament_Timer>("Timer").timerSec = 0.01f;
+        Run("frames 2");
     }
 
     static string ActiveRival() => Entrants.Skip(1).Single(name => GameObject.Find(name) != null);
@@ -83,20 +89,14 @@ public class TournamentTests
         var manager = StartTournament();
         Run("call tournament_Manager NextMatch");
         Run("frames 2");
-        var goals = Get<tournament_GoalScoring>("Score");
-        (goals.player1Score, goals.player2Score) = (1, 1);
-        Get<tournament_Timer>("Timer").timerSec = 0.01f;
-        Run("frames 2");
+        EndMatch(1, 1);
         Assert.Equal("The Game Was Tie. Replay the game to find a winner. Press Space to continue", TextOf("TieText"));
         Run("keys Space");
         Run("frames");
         Run("keys");
         Run("frames");
         Assert.Equal(("Tournament_Level", "0 : 0"), (SceneManager.GetActiveScene().name, TextOf("Score")));
-        goals = Get<tournament_GoalScoring>("Score");
-        (goals.player1Score, goals.player2Score) = (3, 1);
-        Get<tournament_Timer>("Timer").timerSec = 0.01f;
-        Run("frames 2");
+        EndMatch(3, 1);
         Assert.Equal("Press Space to continue", TextOf("TieText"));
         Run("keys Space");
         Run("frames");

@@ -18,7 +18,7 @@ namespace UnityEngine
     public class GameObject : Object
     {
         public string name;
-        public bool activeSelf = true;
+        public bool activeSelf { get; private set; }
         internal bool kept;
         internal readonly List<Component> components = new List<Component>();
         public Transform transform => (Transform)components[0];
@@ -120,7 +120,9 @@ namespace UnityEngine
         public static void Reset()
         {
             objects.Clear(); destroyQueue.Clear(); coroutines.Clear(); Errors.Clear();
-            pendingLoad = null; time = 0; Time.timeScale = 1; Input.Hold();
+            pendingLoad = null; time = 0; Time.timeScale = 1;
+            Input.Hold();
+            Input.EndFrame();
         }
 
         /// <summary>Destroys every object not kept, then builds the scene and makes it active.</summary>

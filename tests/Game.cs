@@ -23,6 +23,19 @@ static class Game
         return state;
     }
 
+    /// <summary>Escape pauses the match: the pause menu shows and the clock stands still. Returns where it stands.</summary>
+    public static float PauseWithEscape(System.Func<float> clock)
+    {
+        Run("keys Escape");
+        Run("frames");
+        Run("keys");
+        float pausedAt = clock();
+        Run("frames 3");
+        Assert.Equal(pausedAt, clock());
+        Assert.NotNull(GameObject.Find("PauseMenu"));
+        return pausedAt;
+    }
+
     public static T Get<T>(string name) where T : class => GameObject.Find(name).GetComponent<T>();
 
     public static string TextOf(string name) => Get<UnityEngine.UI.Text>(name).text;

@@ -188,13 +188,7 @@ public class QuickPlayTests
     {
         StartMatch();
         var timer = Get<offline_Timer>("Timer");
-        Run("keys Escape");
-        Run("frames");
-        Run("keys");
-        float pausedAt = timer.timerSec;
-        Run("frames 5");
-        Assert.Equal(pausedAt, timer.timerSec);
-        Assert.NotNull(GameObject.Find("PauseMenu"));
+        float pausedAt = PauseWithEscape(() => timer.timerSec);
         Assert.Equal((RigidbodyConstraints2D.FreezeAll, RigidbodyConstraints2D.FreezeAll, RigidbodyConstraints2D.FreezeAll),
             (Constraints("Ball"), Constraints("Player1"), Constraints("Player2")));
         Run("call quickPlay_PauseMenu Resume");

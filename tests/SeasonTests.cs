@@ -85,13 +85,8 @@ public class SeasonTests
         Run("frames");
         Assert.Equal(1, season.stats_Saves);
 
-        Run("keys Escape");
-        Run("frames");
-        Run("keys");
-        float pausedAt = Get<season_Timer>("Timer").timerSec;
-        Run("frames 3");
-        Assert.Equal((0f, pausedAt), (Time.timeScale, Get<season_Timer>("Timer").timerSec));
-        Assert.NotNull(GameObject.Find("PauseMenu"));
+        float pausedAt = PauseWithEscape(() => Get<season_Timer>("Timer").timerSec);
+        Assert.Equal(0f, Time.timeScale);
         Run("call season_LevelManager ResumeVoid");
         Run("frames");
         Assert.Equal(1f, Time.timeScale);

@@ -67,12 +67,7 @@ public class TournamentTests
         Assert.Equal("GOAL!", TextOf("Score"));
         Run("frames 101");
         Assert.Equal("0 : 1", TextOf("Score"));
-        Run("keys Escape");
-        Run("frames");
-        Run("keys");
-        float pausedAt = timer.timerSec;
-        Run("frames 3");
-        Assert.Equal(pausedAt, timer.timerSec);
+        float pausedAt = PauseWithEscape(() => timer.timerSec);
         Assert.Equal((RigidbodyConstraints2D.FreezeAll, RigidbodyConstraints2D.FreezeAll), (Get<Rigidbody2D>("Ball").constraints, Get<Rigidbody2D>("Player2").constraints));
         Run("call tournament_PauseMenu Resume");
         Run("frames");

@@ -129,7 +129,7 @@ namespace UnityEngine
         public static void LoadScene(int buildIndex)
         {
             objects.RemoveAll(o => !o.kept);
-            coroutines.RemoveAll(c => !objects.Contains(c.owner.gameObject));
+            ForgetCoroutinesOfTheDead();
             SceneManagement.SceneManager.active = new SceneManagement.Scene(scenes[buildIndex].name, buildIndex);
             scenes[buildIndex].build();
         }
@@ -151,10 +151,11 @@ namespace UnityEngine
             foreach (var behaviour in Behaviours().ToList()) Call(behaviour, "Update");
             time += Time.deltaTime;
             foreach (var routine in coroutines.ToList())
-                if (routine.owner.gameObject.activeInHierarchy && objects.Contains(routine.owner.gameObject) && time + 1e-6 >= routine.resumeAt)
+                if (routine.owner.gameObject.activeInHierarchy && time + 1e-6 >= routine.resumeAt)
                     Step(routine);
             foreach (var dead in destroyQueue) objects.Remove(dead);
             destroyQueue.Clear();
+            ForgetCoroutinesOfTheDead();
             Input.EndFrame();
             if (pendingLoad is int index)
             {
@@ -162,6 +163,8 @@ namespace UnityEngine
                 LoadScene(index);
             }
         }
+
+        static void ForgetCoroutinesOfTheDead() => coroutines.RemoveAll(c => !objects.Contains(c.owner.gameObject));
 
         static IEnumerable<MonoBehaviour> Behaviours() =>
             objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>());

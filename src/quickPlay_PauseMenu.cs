@@ -31,11 +31,11 @@ public class quickPlay_PauseMenu : MonoBehaviour
     }
 
     /// <summary>
-    /// Loads scene 0 directly, without the settings cleanup done by the level manager's Exit.
+    /// Leaves through the level manager's Exit, which drops the settings and loads scene 0.
     /// </summary>
     public void Quit()
     {
         Debug.Log("Quitting The Game");
-        SceneManager.LoadScene(0);
+        levelManager.Exit();
     }
 }

@@ -177,7 +177,7 @@ public class tournament_Manager : MonoBehaviour
 
         if (scene.name == "Tournament_MainScene")
         {
-            if (!trigger1 && lastGamePlayer1Score != 0 || lastGamePlayer2Score != 0)
+            if (!trigger1 && (lastGamePlayer1Score != 0 || lastGamePlayer2Score != 0))
             {
                 trigger1 = true;
                 findingObjectsComplete = false;

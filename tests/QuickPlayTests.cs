@@ -184,7 +184,7 @@ public class QuickPlayTests
     }
 
     [Fact]
-    public void EscapePausesAndFreezesUntilResumeAndQuitGoesToTheMainMenu()
+    public void EscapePausesAndFreezesUntilResume()
     {
         StartMatch();
         var timer = Get<offline_Timer>("Timer");
@@ -196,9 +196,19 @@ public class QuickPlayTests
         Assert.Null(GameObject.Find("PauseMenu"));
         Assert.True(timer.timerSec < pausedAt);
         Assert.Equal((RigidbodyConstraints2D.None, RigidbodyConstraints2D.FreezeRotation), (Constraints("Ball"), Constraints("Player1")));
+    }
+
+    [Fact]
+    public void QuitFromThePauseMenuDropsTheSettingsSoTheNextVisitPlaysOnItsOwnTime()
+    {
+        StartMatch("set TimeInput 30");
         Run("call quickPlay_PauseMenu Quit");
         Run("frames");
         Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
+        Assert.Null(GameObject.Find("quickPlay_Manager"));
+        foreach (var command in new[] { "load 3", "frames", "set TimeInput 7", "frames", "click PlayButton", "frames 2" })
+            Run(command);
+        Assert.InRange(Get<offline_Timer>("Timer").timerSec, 6.9f, 7f);
     }
 
     [Fact]

@@ -18,8 +18,8 @@ public class TournamentTests
     static Vector2 Position(string name) => Get<Transform>(name).position;
 
     /// <summary>
-    /// Plays the match in scene 5 to this score, presses Space, and lets the bracket settle: while
-    /// player 2's score is pending, FindObjects starts again every frame, and each run waits a second.
+    /// Plays the match in scene 5 to this score, presses Space, and lets the bracket settle: its one
+    /// FindObjects run binds a second after the return, and tied bot sets are drawn again once a frame.
     /// </summary>
     static void PlayMatch(int player1, int player2)
     {
@@ -27,7 +27,7 @@ public class TournamentTests
         Run("keys Space");
         Run("frames");
         Run("keys");
-        Run("frames 110");
+        Run("frames 80");
     }
 
     /// <summary>Runs the clock of the match in scene 5 out at this score.</summary>

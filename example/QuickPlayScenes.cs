@@ -32,10 +32,7 @@ public static partial class Scenes
 
     static void QuickPlayLevel()
     {
-        var parts = Pitch();
-        Maps(parts);
-        Sprites(parts, "Anubis", "Ares", "Coyote", "Dagda", "Loki", "Monkey", "Raija", "Shango");
-        parts["pauseMenu"] = new GameObject("PauseMenu", false);
+        var parts = Pitch("Anubis", "Ares", "Coyote", "Dagda", "Loki", "Monkey", "Raija", "Shango");
         var scripts = new Component[]
         {
             Add<quickPlay_OfflineLevelManager>("quickPlay_OfflineLevelManager"), WithText<offline_Timer>("Timer"),

@@ -47,10 +47,11 @@ public static partial class Scenes
 
     /// <summary>
     /// The pitch of every match scene, from the scripts' own numbers: the ball at kickoff, the two
-    /// players on the ground, each with a foot box in front, and a goal at each side. The parts
-    /// are named as the scripts' fields name them.
+    /// players on the ground, each with a foot box in front, and a goal at each side; then the
+    /// three maps, these sprites and the inactive pause menu. The parts are named as the scripts'
+    /// fields name them.
     /// </summary>
-    static Dictionary<string, object> Pitch()
+    static Dictionary<string, object> Pitch(params string[] sprites)
     {
         var ground = Add<BoxCollider2D>("Ground");
         ground.At(0, -1.07f);
@@ -77,6 +78,9 @@ public static partial class Scenes
             parts["p" + n + "Foot"] = foot;
         }
         parts["playerTra"] = parts["p1Tra"];
+        Maps(parts);
+        Sprites(parts, sprites);
+        parts["pauseMenu"] = new GameObject("PauseMenu", false);
         return parts;
     }
 

@@ -39,10 +39,7 @@ public static partial class Scenes
 
     static void SeasonLevel()
     {
-        var parts = Pitch();
-        Maps(parts);
-        Sprites(parts, Rivals);
-        parts["pauseMenu"] = new GameObject("PauseMenu", false);
+        var parts = Pitch(Rivals);
         parts["finishText"] = Add<Text>("FinishText");
         parts["playerCol"] = ((GameObject)parts["player1"]).GetComponent<BoxCollider2D>();
         parts["aiCol"] = ((GameObject)parts["player2"]).GetComponent<BoxCollider2D>();

@@ -25,10 +25,7 @@ public static partial class Scenes
 
     static void TournamentLevel()
     {
-        var parts = Pitch();
-        Maps(parts);
-        Sprites(parts, Rivals);
-        parts["pauseMenu"] = new GameObject("PauseMenu", false);
+        var parts = Pitch(Rivals);
         parts["tieText"] = Add<Text>("TieText");
         var scripts = new Component[]
         {

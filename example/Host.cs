@@ -14,6 +14,7 @@ public static class Host
     {
         Engine.Reset();
         tournament_Manager.isCreated = false;
+        userSettings.isCreated = false;
         Scenes.Register();
         Engine.LoadScene(scene);
     }

@@ -10,7 +10,7 @@ public class userSettings : MonoBehaviour
     public KeyCode kcLeft;
     public KeyCode kcRight;
 
-    public bool isCreated;
+    public static bool isCreated;
 
     // Start is called before the first frame update
     void Start()

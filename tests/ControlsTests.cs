@@ -13,6 +13,10 @@ public class ControlsTests
         var settings = Get<userSettings>("Users_Settings");
         Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
         Assert.Equal((KeyCode.W, KeyCode.A, KeyCode.D), (settings.kcJump, settings.kcLeft, settings.kcRight));
+        Run("load 1");
+        Run("frames 2");
+        Run("load 0");
+        Assert.Single(Engine.Objects, o => o.name == "Users_Settings");
     }
 
     [Fact]

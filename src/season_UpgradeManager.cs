@@ -43,11 +43,11 @@ public class season_UpgradeManager : MonoBehaviour
 
     public void MovementSpeedDownGrade()
     {
-        // Steps down by 0.25 and stops at the x1 floor. Quarter steps are exact in float, so 1.25
-        // - 0.25 compares equal to 1.
+        // Steps down one tier (x2 to x1.5, else by 0.25) and stops at the x1 floor. Quarter steps
+        // are exact in float, so 1.25 - 0.25 compares equal to 1.
         if(globalVariable.current_MovementSpeed != 1)
         {
-            globalVariable.current_MovementSpeed -= 0.25f; 
+            globalVariable.current_MovementSpeed -= globalVariable.current_MovementSpeed == 2 ? 0.5f : 0.25f; 
         }
     }
 
@@ -138,13 +138,13 @@ public class season_UpgradeManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Same 0.25 step and x1 floor as MovementSpeedDownGrade.
+    /// Same tier steps and x1 floor as MovementSpeedDownGrade.
     /// </summary>
     public void JumpHeightDownGrade()
     {
         if (globalVariable.current_JumpHeight != 1)
         {
-            globalVariable.current_JumpHeight -= 0.25f;
+            globalVariable.current_JumpHeight -= globalVariable.current_JumpHeight == 2 ? 0.5f : 0.25f;
         }
     }
 

@@ -179,12 +179,18 @@ public class SeasonTests
         Run("frames");
         Assert.Equal(("x1.25", "Upgrade Points Left = 0"), (TextOf("movementSpeedAmount"), TextOf("pointsLeft")));
 
-        season.upgrade_PointsLeft = 12;
+        season.upgrade_PointsLeft = 18;
+        Run("click movementSpeed_Upgrade");
+        Run("click movementSpeed_Upgrade");
         for (int i = 0; i < 4; i++) Run("call season_UpgradeManager JumpHeightUpGrade");
         Run("call season_UpgradesToolTip MouseOver Jump");
-        Assert.Equal(("Max Upgrade", 2f, 0), (TextOf("ToolTip"), season.current_JumpHeight, season.upgrade_PointsLeft));
+        Assert.Equal(("Max Upgrade", 2f, 2f, 0), (TextOf("ToolTip"), season.current_MovementSpeed, season.current_JumpHeight, season.upgrade_PointsLeft));
+        Run("click movementSpeed_Downgrade");
         Run("call season_UpgradeManager JumpHeightDownGrade");
-        Assert.Equal(1.75f, season.current_JumpHeight);
+        Assert.Equal((1.5f, 1.5f), (season.current_MovementSpeed, season.current_JumpHeight));
+        Run("click movementSpeed_Upgrade");
+        Run("call season_UpgradeManager JumpHeightUpGrade");
+        Assert.Equal((2f, 2f, 0), (season.current_MovementSpeed, season.current_JumpHeight, season.upgrade_PointsLeft));
 
         Run("call season_ToolTip Posx 5");
         Run("call season_ToolTip PosY -3");

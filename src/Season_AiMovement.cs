@@ -17,6 +17,7 @@ public class Season_AiMovement : MonoBehaviour
     public Transform goalTra;
     public Transform playerTra;
     public Rigidbody2D ballRig;
+    float lastKickTime = -1f;
     Rigidbody2D rb2D;
     BoxCollider2D playerCol;
 
@@ -35,9 +36,10 @@ public class Season_AiMovement : MonoBehaviour
         AIMovement();
 
         // While the foot overlaps the ball, its horizontal velocity is mirrored and its vertical
-        // velocity set to 3, every frame of contact.
-        if (footCol.IsTouching(ballCol))
+        // velocity set to 3, once for each physics step of contact.
+        if (footCol.IsTouching(ballCol) && lastKickTime != Time.fixedTime)
         {
+            lastKickTime = Time.fixedTime;
             ballRig.velocity = new Vector2(-ballRig.velocity.x, 3);
         }
 

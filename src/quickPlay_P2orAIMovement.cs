@@ -18,6 +18,7 @@ public class quickPlay_P2orAIMovement : MonoBehaviour
     public Transform goalTra;
     public Transform playerTra;
     public Rigidbody2D ballRig;
+    float lastKickTime = -1f;
     Rigidbody2D rb2D;
     BoxCollider2D playerCol;
 
@@ -46,9 +47,10 @@ public class quickPlay_P2orAIMovement : MonoBehaviour
         }
 
         // While the foot overlaps the ball, the ball's horizontal velocity is mirrored and its
-        // vertical velocity forced to 3, every frame of the contact.
-        if (footCol.IsTouching(ballCol))
+        // vertical velocity forced to 3, once for each physics step of the contact.
+        if (footCol.IsTouching(ballCol) && lastKickTime != Time.fixedTime)
         {
+            lastKickTime = Time.fixedTime;
             ballRig.velocity = new Vector2(-ballRig.velocity.x, 3);
         }
 

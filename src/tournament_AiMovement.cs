@@ -20,6 +20,7 @@ public class tournament_AiMovement : MonoBehaviour
     public Transform ballTra, goalTra, playerTra;
 
     public Rigidbody2D ballRig;
+    private float lastKickTime = -1f;
 
     public tournament_LevelManager levelManager;
 
@@ -35,10 +36,11 @@ public class tournament_AiMovement : MonoBehaviour
     {
         AIMovement();
 
-        // On foot contact the horizontal ball velocity is mirrored and a fixed upward 3 is set, so
-        // a ball arriving at -4 on x leaves at +4.
-        if (footCol.IsTouching(ballCol))
+        // On foot contact the horizontal ball velocity is mirrored and a fixed upward 3 is set, once
+        // for each physics step, so a ball arriving at -4 on x leaves at +4.
+        if (footCol.IsTouching(ballCol) && lastKickTime != Time.fixedTime)
         {
+            lastKickTime = Time.fixedTime;
             ballRig.velocity = new Vector2(-ballRig.velocity.x, 3f);
         }
         // Runs after AIMovement, so a finished match overrides the freeze choice made there for

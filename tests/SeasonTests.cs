@@ -87,6 +87,10 @@ public class SeasonTests
 
         float pausedAt = PauseWithEscape(() => Get<season_Timer>("Timer").timerSec);
         Assert.Equal(0f, Time.timeScale);
+        Get<Rigidbody2D>("Ball").velocity = new Vector2(2, 0);
+        Run("move Ball 1.0 -0.786");
+        Run("frames 2");
+        Assert.Equal(new Vector2(-2, 3), Get<Rigidbody2D>("Ball").velocity);
         Run("call season_LevelManager ResumeVoid");
         Run("frames");
         Assert.Equal(1f, Time.timeScale);

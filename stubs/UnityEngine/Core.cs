@@ -147,7 +147,10 @@ namespace UnityEngine
                 Call(behaviour, "Start");
             }
             if (Time.timeScale != 0)
+            {
+                Time.fixedTime = (float)time;
                 foreach (var behaviour in Behaviours().ToList()) Call(behaviour, "FixedUpdate");
+            }
             foreach (var behaviour in Behaviours().ToList()) Call(behaviour, "Update");
             time += Time.deltaTime;
             foreach (var routine in coroutines.ToList())

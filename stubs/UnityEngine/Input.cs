@@ -31,6 +31,8 @@ namespace UnityEngine
     {
         public static float timeScale = 1;
         public static float deltaTime => 0.02f * timeScale;
+        /// <summary>The time at which the latest physics step began.</summary>
+        public static float fixedTime;
     }
 
     public static class Random

@@ -78,8 +78,8 @@ public class Season_AiMovement : MonoBehaviour
         }
 
         // Example: player at x=0, ball at 2, computer at 5 gives 2 and 3, so the computer defends.
-        playersDistanceToBall = ballTra.position.x - playerTra.position.x;
-        aiDistanceToBall = transform.position.x - ballTra.position.x;
+        playersDistanceToBall = Mathf.Abs(ballTra.position.x - playerTra.position.x);
+        aiDistanceToBall = Mathf.Abs(transform.position.x - ballTra.position.x);
 
         // A ball more than 0.3 below the computer and within 1.2 either side triggers Defence.
         if(ballTra.position.y + 0.3 < transform.position.y && playerMoveable)

@@ -133,8 +133,8 @@ public class quickPlay_P2orAIMovement : MonoBehaviour
 
         // Example: player at x=0, ball at 2, computer at 5 gives 2 and 3. The player is nearer, so
         // the computer defends.
-        playersDistanceToBall = ballTra.position.x - playerTra.position.x;
-        aiDistanceToBall = transform.position.x - ballTra.position.x;
+        playersDistanceToBall = Mathf.Abs(ballTra.position.x - playerTra.position.x);
+        aiDistanceToBall = Mathf.Abs(transform.position.x - ballTra.position.x);
 
         // A ball more than 0.3 below the computer and within 1.2 either side makes it defend.
         if (ballTra.position.y + 0.3 < transform.position.y && playerMoveable)

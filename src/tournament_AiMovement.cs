@@ -76,8 +76,8 @@ public class tournament_AiMovement : MonoBehaviour
         {
             rb2D.constraints = RigidbodyConstraints2D.FreezeRotation;
         }
-        playersDistanceToBall = ballTra.position.x - playerTra.position.x;
-        aiDistanceToBall = transform.position.x - ballTra.position.x;
+        playersDistanceToBall = Mathf.Abs(ballTra.position.x - playerTra.position.x);
+        aiDistanceToBall = Mathf.Abs(transform.position.x - ballTra.position.x);
         // Ball more than 0.3 units below and within 1.2 units either side means it is at this
         // object's feet, so it retreats rather than pushing into the ball.
         if (ballTra.position.y + 0.3f < transform.position.y

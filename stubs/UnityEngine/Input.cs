@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (not Unity itself): keys, time, randomness, logging and the old
+// Stand-in for the Unity engine (not Unity itself): keys, time, randomness, Abs, logging and the old
 // level loader. The host says which keys are held.
 using System;
 using System.Collections.Generic;
@@ -33,6 +33,11 @@ namespace UnityEngine
         public static float deltaTime => 0.02f * timeScale;
         /// <summary>The time at which the latest physics step began.</summary>
         public static float fixedTime;
+    }
+
+    public static class Mathf
+    {
+        public static float Abs(float f) => Math.Abs(f);
     }
 
     public static class Random

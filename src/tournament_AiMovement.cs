@@ -36,8 +36,8 @@ public class tournament_AiMovement : MonoBehaviour
     {
         AIMovement();
 
-        // On foot contact the horizontal ball velocity is mirrored and a fixed upward 3 is set, once
-        // for each physics step, so a ball arriving at -4 on x leaves at +4.
+        // On foot contact the horizontal ball velocity is mirrored and a fixed upward 3 is set,
+        // once for each physics step, so a ball arriving at -4 on x leaves at +4.
         if (footCol.IsTouching(ballCol) && lastKickTime != Time.fixedTime)
         {
             lastKickTime = Time.fixedTime;

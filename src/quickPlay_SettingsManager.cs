@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Carries the match options from the menu into the match scene. Match scripts find it by the name
@@ -18,8 +17,6 @@ public class quickPlay_SettingsManager : MonoBehaviour
 
     void Start()
     {
-        Scene currentScene = SceneManager.GetActiveScene();
-
         // Survives scene loads until Exit calls Destroy.
         DontDestroyOnLoad(gameObject);
     }

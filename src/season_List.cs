@@ -74,7 +74,7 @@ public class season_List : MonoBehaviour
 
         // OrderBy is stable and Reverse flips the order, giving highest first with ties in reverse
         // insertion order. When all totals are zero, Shango lands in slot 1 and Ares in slot 8.
-        scorelist = scorelist.OrderBy(stringNameAlpha => stringNameAlpha.score).ToList();
+        scorelist = scorelist.OrderBy(entry => entry.score).ToList();
         scorelist.Reverse();
 
         generatingScores.StartCoroutine("CreateScores");
@@ -101,7 +101,7 @@ public class season_List : MonoBehaviour
         scorelist.Add(new season_Scores(globalVariableManager.score_B6, "Raija"));
         scorelist.Add(new season_Scores(globalVariableManager.score_B7, "Shango"));
 
-        scorelist = scorelist.OrderBy(stringNameAlpha => stringNameAlpha.score).ToList();
+        scorelist = scorelist.OrderBy(entry => entry.score).ToList();
         scorelist.Reverse();
 
         // Assumes exactly eight entries and scene objects named pos_1 to pos_8. Slot i+1 gets the

@@ -63,14 +63,14 @@ public static class Host
     /// <summary>What an inspector event does: a public method of a script on the object, with at most one argument.</summary>
     static void Call(GameObject obj, string methodName, string argument)
     {
-        var method = obj.Components.OfType<MonoBehaviour>()
+        var found = obj.Components.OfType<MonoBehaviour>()
             .Select(script => (script, method: script.GetType().GetMethod(methodName)))
-            .FirstOrDefault(found => found.method != null && found.method.GetParameters().Length == (argument == null ? 0 : 1));
-        if (method.method == null) throw new ArgumentException($"no public {methodName} on {obj.name}");
-        var parameters = method.method.GetParameters();
+            .FirstOrDefault(pair => pair.method != null && pair.method.GetParameters().Length == (argument == null ? 0 : 1));
+        if (found.method == null) throw new ArgumentException($"no public {methodName} on {obj.name}");
+        var parameters = found.method.GetParameters();
         var arguments = parameters.Length == 0 ? null
             : new[] { Convert.ChangeType(argument, parameters[0].ParameterType, CultureInfo.InvariantCulture) };
-        method.method.Invoke(method.script, arguments);
+        found.method.Invoke(found.script, arguments);
     }
 
     static void Set(GameObject obj, string value)
